@@ -22,5 +22,6 @@ public class Scenes : MonoBehaviour
     public void BackToSoulspace()
     {
         SceneManager.LoadScene(1);
+        manager.UnfreezeGame();
     }
 }
