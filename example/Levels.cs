@@ -37,6 +37,7 @@ public static class Levels
         GameObject teleporter = Make("Teleporter", null, 0, 4, typeof(Collider2D), typeof(Teleporter));
         teleporter.GetComponent<Collider2D>().isTrigger = true;
         teleporter.GetComponent<Teleporter>().levelChange = 1;
+        PauseMenu();
     }
 
     static void Level()
@@ -78,10 +79,11 @@ public static class Levels
         Make("MouseText", mouseBox.transform, 0, 0, typeof(TextMeshProUGUI));
         mouseBox.SetActive(false);
 
+        PauseMenu();
         Make("Block", null, 0, -3, typeof(Collider2D), typeof(dealDamage)).GetComponent<dealDamage>().damage = 25;
     }
 
-    /// <summary>The player, the camera that follows it and the pause menu, as the hub and a level hold them.</summary>
+    /// <summary>The player and the camera that follows it, as the hub and a level hold them.</summary>
     static GameObject Player()
     {
         GameObject player = Make("Player", null, 0, 0, typeof(SpriteRenderer), typeof(Rigidbody2D), typeof(Collider2D), typeof(playerMove));
@@ -93,7 +95,11 @@ public static class Levels
         GameObject camera = Make("Main Camera", null, 0, 0, typeof(Camera), typeof(followPlayerCam));
         camera.tag = "MainCamera";
         camera.GetComponent<followPlayerCam>().Player = player;
+        return player;
+    }
 
+    static void PauseMenu()
+    {
         GameObject pause = Make("Pause Menu", null, 0, 0, typeof(PauseMenu), typeof(Scenes));
         GameObject menu = Make("Menu", pause.transform);
         pause.GetComponent<PauseMenu>().menu = menu;
@@ -101,7 +107,6 @@ public static class Levels
         Button(menu.transform, "Main Menu", ManageScenes.BackToMainMenu);
         Button(menu.transform, "Soulspace", pause.GetComponent<Scenes>().BackToSoulspace);
         menu.SetActive(false);
-        return player;
     }
 
     static GameObject Enemy()
