@@ -90,7 +90,7 @@ public static class Game
     }
 
     /// <summary>One line of what the scene shows; a field is - where the scene lacks it.</summary>
-    public static string Status()
+    static string Status()
     {
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         bool level = GameObject.Find("Manager") != null, pausable = Host.Find("Pause Menu").Any();

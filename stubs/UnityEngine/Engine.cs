@@ -36,7 +36,7 @@ namespace UnityEngine
         public bool flipX;
     }
 
-    public enum ForceMode2D { Force, Impulse }
+    public enum ForceMode2D { Force }
 
     /// <summary>Moves its object each physics step: forces over the step, then linear drag.</summary>
     public class Rigidbody2D : Component
@@ -45,11 +45,7 @@ namespace UnityEngine
         public float mass = 1f, drag;
         internal Vector2 force;
 
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (mode == ForceMode2D.Force) this.force = this.force + force;
-            else velocity = velocity + force * (1f / mass);
-        }
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) => this.force = this.force + force;
     }
 
     /// <summary>A circle around its object's position.</summary>

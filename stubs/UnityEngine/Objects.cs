@@ -103,7 +103,7 @@ namespace UnityEngine
         internal float angle;
         public Vector3 localPosition;
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
         float worldAngle => angle + (parentTransform?.worldAngle ?? 0f);
 
         public Vector3 position
