@@ -101,7 +101,7 @@ namespace UnityEngine
             Input.down = new HashSet<string>(Input.held.Except(Input.before));
             Input.before = new HashSet<string>(Input.held);
 
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
             {
                 if (b.started || !b.gameObject.activeInHierarchy) continue;
                 b.started = true;
@@ -127,16 +127,14 @@ namespace UnityEngine
                 destroys.Remove(d);
                 if (d.target.transform.parent != null) d.target.transform.parent.children.Remove(d.target.transform);
                 roots.Remove(d.target);
-                invokes.RemoveAll(p => p.target.gameObject == d.target);
+                invokes.RemoveAll(p => Tree(d.target).Contains(p.target.gameObject));
             }
             if (pendingScene >= 0) LoadScene(pendingScene);
         }
 
-        static List<MonoBehaviour> Behaviours() => All.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-
         static void Each(string method)
         {
-            foreach (MonoBehaviour b in Behaviours())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 if (b.started && b.gameObject.activeInHierarchy) Call(b, method);
         }
 
@@ -146,7 +144,7 @@ namespace UnityEngine
             Transform root = g.transform;
             while (root.parent != null) root = root.parent;
             if (!roots.Contains(root.gameObject)) return;
-            foreach (MonoBehaviour b in Tree(g).Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList())
+            foreach (MonoBehaviour b in Active<MonoBehaviour>(Tree(g)))
             {
                 if (b.awoken) continue;
                 b.awoken = true;
@@ -189,7 +187,9 @@ namespace UnityEngine
             contacts = touching;
         }
 
-        static List<T> Active<T>() => All.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+        /// <summary>The components of type T on the active ones of the objects, of the whole scene by default.</summary>
+        static List<T> Active<T>(IEnumerable<GameObject> objects = null) =>
+            (objects ?? All).Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
         static void Send(Collider2D to, string method, object argument)
         {
