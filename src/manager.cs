@@ -41,13 +41,13 @@ public class manager : MonoBehaviour
 
         for (int i = 0; i < numberOfSpawns; i++)
         {
-            // The angle is treated as radians by Cos and Sin, so it is still a random direction.
+            // The angle is drawn in whole degrees and turned into radians for Cos and Sin.
             float randomAngle = Random.Range(0, 360);
             float randomRadius = Random.Range(1.1f, 1.3f);
 
             // Radius above 1 in viewport units around centre 0.5 places spawns just off screen.
-            float spawnX = randomRadius*Mathf.Cos(randomAngle) + 0.5f;
-            float spawnY = randomRadius*Mathf.Sin(randomAngle) + 0.5f;
+            float spawnX = randomRadius*Mathf.Cos(randomAngle * Mathf.Deg2Rad) + 0.5f;
+            float spawnY = randomRadius*Mathf.Sin(randomAngle * Mathf.Deg2Rad) + 0.5f;
 
             Vector3 spawnPoint = Camera.main.ViewportToWorldPoint(new Vector3(spawnX, spawnY, 10));
             Instantiate(enemy, spawnPoint, Quaternion.identity);

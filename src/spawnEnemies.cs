@@ -28,8 +28,8 @@ public class spawnEnemies : MonoBehaviour
             float randomRadius = Random.Range(1.1f, 1.3f);
 
             // Radius 1.1–1.3 viewport units from centre puts enemies just outside the view.
-            float spawnX = randomRadius*Mathf.Cos(randomAngle) + 0.5f;
-            float spawnY = randomRadius*Mathf.Sin(randomAngle) + 0.5f;
+            float spawnX = randomRadius*Mathf.Cos(randomAngle * Mathf.Deg2Rad) + 0.5f;
+            float spawnY = randomRadius*Mathf.Sin(randomAngle * Mathf.Deg2Rad) + 0.5f;
 
             Vector3 spawnPoint = Camera.main.ViewportToWorldPoint(new Vector3(spawnX, spawnY, 10));
             Instantiate(enemy, spawnPoint, Quaternion.identity);

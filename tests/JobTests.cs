@@ -90,6 +90,8 @@ public class JobTests : Play
         GameObject enemy = Find("Enemy(Clone)");
         Vector3 spawn = enemy.transform.position;
         Assert.True(Math.Abs(spawn.x) > 6.67f || Math.Abs(spawn.y) > 5f);
+        double degrees = Math.Atan2(spawn.y / 10, spawn.x / (40 / 3f)) * Mathf.Rad2Deg;
+        Assert.Equal(Math.Round(degrees), degrees, 0.01);
         GameObject mirrored = Enemy(-spawn.x, spawn.y);
         Run("frames 50");
         Assert.Equal("1.02", Get<TextMeshProUGUI>("Timer").text);
