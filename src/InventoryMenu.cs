@@ -22,8 +22,8 @@ public class InventoryMenu : MonoBehaviour
         circuitHolder = transform.Find("Menu Holder/2x3/Circuit").gameObject.GetComponent<Image>();
         prismHolder = transform.Find("Menu Holder/2x3/Prism").gameObject.GetComponent<Image>();
         coreHolder = transform.Find("Menu Holder/2x3/Core").gameObject.GetComponent<Image>();
-        weapon = GameObject.Find("Weapon").gameObject.GetComponent<Weapon>();
-        mouseBoxObject = GameObject.Find("MouseManager").gameObject.GetComponent<MouseBox>();
+        weapon = GameObject.Find("Weapon").GetComponent<Weapon>();
+        mouseBoxObject = GameObject.Find("MouseManager").GetComponent<MouseBox>();
         lootBox = transform.Find("LootBox").gameObject;
     }
 

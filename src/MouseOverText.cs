@@ -13,7 +13,7 @@ public class MouseOverText : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
 
     void Start()
     {
-        mouseBoxObject = GameObject.Find("MouseManager").gameObject.GetComponent<MouseBox>();
+        mouseBoxObject = GameObject.Find("MouseManager").GetComponent<MouseBox>();
     }
 
     void IPointerEnterHandler.OnPointerEnter(PointerEventData eventData)

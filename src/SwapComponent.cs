@@ -11,7 +11,7 @@ public class SwapComponent : MonoBehaviour, IDropHandler
     {
         weapon = GameObject.Find("Weapon").GetComponent<Weapon>();
         menu = GameObject.Find("Inventory Menu").GetComponent<InventoryMenu>();
-        mouseBox = GameObject.Find("MouseManager").gameObject.GetComponent<MouseBox>();
+        mouseBox = GameObject.Find("MouseManager").GetComponent<MouseBox>();
     }
 
     /// <summary>

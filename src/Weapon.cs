@@ -33,7 +33,7 @@ public class Weapon : MonoBehaviour
     void Start()
     {
         // The first child is the muzzle that projectiles spawn from.
-        firePoint = transform.GetChild(0).transform;
+        firePoint = transform.GetChild(0);
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody2D>();
         energybar = GameObject.Find("Player UI/Energybar Slider").GetComponent<Slider>();
         coreObject = transform.Find("WeaponSprites/Core").GetComponent<SpriteRenderer>();
